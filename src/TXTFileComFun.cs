@@ -355,7 +355,7 @@ public class TXTFileComFun : MonoBehaviour {
 	public void OnTimedEvent(System.Object source, ElapsedEventArgs e)//计时器触发
 	{
 		sLoadingMovie = "DiaoYongLe";
-		bPlayIsOver = false;
+		bPlayIsOver = true;
 	}
 	#endregion
 	
