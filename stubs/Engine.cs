@@ -86,7 +86,6 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            if (pendingScene >= 0) Load(pendingScene);
             foreach (var b in Scripts())
                 if (!b.awoken && b.gameObject.activeInHierarchy) { b.awoken = true; Message(b, "Awake"); }
             foreach (var b in Scripts())
@@ -116,6 +115,7 @@ namespace UnityEngine
             clickLabel = null;
             frame++;
             Time.time = (float)(frame * (double)FrameTime);
+            if (pendingScene >= 0) Load(pendingScene);
         }
 
         static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();

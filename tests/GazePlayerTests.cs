@@ -135,6 +135,7 @@ public class GazePlayerTests : SceneTest
     [Fact]
     public void CenterShowsTheHintsCountsDownAndShowsTheControlBar()
     {
+        OpenDiveSensor.StartPerspectiveReduction = false;
         Playing(60000, 0);
         Gaze("Center", 1.6f);
         Assert.True(Obj("tishi1").activeSelf && OpenDiveSensor.StartPerspectiveReduction);
