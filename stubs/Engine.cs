@@ -16,7 +16,7 @@ namespace UnityEngine
         internal static readonly List<Routine> routines = new List<Routine>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly Dictionary<int, Action> builders = new Dictionary<int, Action>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static int frame;
         static int pendingScene = -1;
         static string clickLabel;
@@ -149,12 +149,12 @@ namespace UnityEngine
 
         internal static MethodInfo Method(Type type, string name, int argCount)
         {
-            if (!methods.TryGetValue((type, name + argCount), out var found))
+            if (!methods.TryGetValue((type, name, argCount), out var found))
             {
                 for (var t = type; t != null && found == null; t = t.BaseType)
                     found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argCount);
-                methods[(type, name + argCount)] = found;
+                methods[(type, name, argCount)] = found;
             }
             return found;
         }
