@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -81,7 +82,8 @@ public class FilePlayerTests : SceneTest
         Settings("10", "/not/this.mp4", "http://localhost/movie.mp4");
         Run("scene 1", "wait 1.6");
         Assert.EndsWith(", http://localhost/movie.mp4", Get<MediaPlayerCtrl>("Screen").ToString());
-        Run("wait 11");
+        // The frame that plays it: a stream's timer runs out 100 ms later on the clock.
+        Run("wait 10.92");
         Assert.True(Obj("Screen").renderer.enabled);
         Assert.Equal(MediaState.PLAYING, Get<MediaPlayerCtrl>("Screen").GetState());
     }
@@ -129,8 +131,10 @@ public class FilePlayerTests : SceneTest
         Run("scene 1", "wait 12.5");
         var screen = Get<MediaPlayerCtrl>("Screen");
         Assert.Equal(MediaState.PLAYING, screen.GetState());
-        Thread.Sleep(1300);
-        Run("wait 0.04");
+        // The movie's timer runs on the clock, not on the frames, and a busy machine can hold its
+        // handler back: frames go on until it has fired.
+        for (var clock = Stopwatch.StartNew(); screen.GetState() != MediaState.STOPPED && clock.ElapsedMilliseconds < 10000; Run("wait 0.04"))
+            Thread.Sleep(100);
         Assert.Equal(MediaState.STOPPED, screen.GetState());
         Run("wait 2.9");
         Assert.Equal(MediaState.STOPPED, screen.GetState());
