@@ -64,8 +64,8 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	
 	/// <summary>
 	/// Waits before reading the settings file. The first line is the play mode and the last line is
-	/// the movie path. Only mode "20" starts playback here. If the file can't be opened, the path
-	/// is empty and the mode is "0".
+	/// the movie path. Only mode "20" starts playback here. If the file can't be opened or is
+	/// empty, the path is empty and the mode is "0".
 	/// </summary>
 	IEnumerator waitAndPlayFile4(float waitTime)
 	{
@@ -73,7 +73,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 
 		infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
         
-		if(infoall == null)
+		if(infoall == null || infoall.Count == 0)
 		{
 			FileTextPath = string.Empty;
 			sPlayMode = "0";

@@ -357,6 +357,11 @@ public class TXTFileComFun : MonoBehaviour {
 		sLoadingMovie = "DiaoYongLe";
 		bPlayIsOver = true;
 	}
+
+	void OnDestroy()	// The timer runs on the clock, not the scene: release it with the scene.
+	{
+		if (globalTimer != null) globalTimer.Dispose();
+	}
 	#endregion
 	
 	#region 影片播放结束

@@ -87,10 +87,11 @@ public class UIControl : MonoBehaviour {
     public void ScreenClick()
     {
         // A higher depth is drawn later, on top. bCam true puts Cam over the pair. Going back to
-        // the pair also shows objRC1 and turns TouchOrb off.
+        // the pair also shows objRC1 and turns TouchOrb off, as rotClick does.
         if (bCam)
         {
             bCam = false;
+            bRot = true;
             objSC1.SetActive(false);
             objSC2.SetActive(true);
             LeftCam.depth = 2;

@@ -160,12 +160,14 @@ public class VisualSelection : MonoBehaviour
                 wish_PlayState = 0;
                 wish_AlertUI.RewOrFFHide();
                 // Leaving a seek preview commits it: the player jumps to the last previewed
-                // target.
+                // target, and the next preview starts again from the first step.
                 if (wish_IsRewOrFF == true)
                 {
                     wish_IsRewOrFF = false;
                     wish_RewOrFFTime = 0;
                     wish_MediaPlayerCtrl.SeekTo(wish_SeekToTime);
+                    wish_PartTimer = 0;
+                    wish_NowPart = 1;
                 }
                 // Fades in by a fixed 0.02 per step. At Unity's default 0.02 s step, a sprite goes
                 // from 0 to 0.95 in about 48 steps, just under a second, then snaps to fully
@@ -754,7 +756,7 @@ public class VisualSelection : MonoBehaviour
 
                             if (wish_Volume < 1)
                             {
-                                wish_Volume = wish_Volume + 0.1f;
+                                wish_Volume = Mathf.Min(wish_Volume + 0.1f, 1);
                             }
                             wish_MediaPlayerCtrl.SetVolume(wish_Volume);
                             wish_VolumeBarUISlider.value = wish_Volume;
@@ -821,7 +823,7 @@ public class VisualSelection : MonoBehaviour
 
                             if (wish_Volume > 0)
                             {
-                                wish_Volume = wish_Volume - 0.1f;
+                                wish_Volume = Mathf.Max(wish_Volume - 0.1f, 0);
                             }
                             wish_MediaPlayerCtrl.SetVolume(wish_Volume);
                             wish_VolumeBarUISlider.value = wish_Volume;

@@ -29,8 +29,8 @@ public class shexian : MonoBehaviour {
                     progressBlock.position = new Vector3(hit.point.x, 0, 0);
                 }
 			}
-		}catch(System.Exception){
-		
+		}catch(System.Exception e){
+			Debug.LogError(e);
 		}
 	}
 }

@@ -38,6 +38,7 @@ namespace UnityEngine
         static void Clear()
         {
             pendingScene = -1;
+            foreach (var b in Scripts()) if (b.awoken) Message(b, "OnDestroy");
             foreach (var o in objects) o.destroyed = true;
             objects.Clear();
             routines.Clear();

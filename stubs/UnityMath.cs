@@ -108,6 +108,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) => (float)Math.Floor(f);
+        public static float Max(float a, float b) => Math.Max(a, b);
+        public static float Min(float a, float b) => Math.Min(a, b);
         internal static string Text(float f) => f.ToString("0.###", CultureInfo.InvariantCulture);
     }
 }

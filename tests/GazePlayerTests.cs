@@ -117,7 +117,7 @@ public class GazePlayerTests : SceneTest
 
         Gaze("FF", 4);
         Gaze("ShowCtrl", 0.02f);
-        Assert.Equal(6000, Media.GetSeekPosition());
+        Assert.Equal(8000, Media.GetSeekPosition());
     }
 
     [Fact]
