@@ -58,7 +58,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         m_activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-        StartCoroutine(waitAndPlayFile4(2.2f));
+        StartCoroutine(waitAndPlayFromSettings(2.2f));
 	}
 	
 	
@@ -67,7 +67,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	/// the movie path. Only mode "20" starts playback here. If the file can't be opened or is
 	/// empty, the path is empty and the mode is "0".
 	/// </summary>
-	IEnumerator waitAndPlayFile4(float waitTime)
+	IEnumerator waitAndPlayFromSettings(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 

@@ -134,12 +134,12 @@ public class TXTFileComFun : MonoBehaviour {
 		ObjCmL = GameObject.Find ("CameraLeft");
 		ObjCmR = GameObject.Find("CameraRight");
 
-		StartCoroutine(waitAndPlayFile4(1.5f));
+		StartCoroutine(waitAndPlayFromSettings(1.5f));
 	}
 	
 	public void ISPlayer()		//播放文件名路径
 	{
-		StartCoroutine(waitAndPlayFile3(1.6f));
+		StartCoroutine(waitAndPlayAdvert(1.6f));
 
 		if (FileTextPath == string.Empty) 
 		{
@@ -312,7 +312,7 @@ public class TXTFileComFun : MonoBehaviour {
 		{
 			StopMoviePlay();
 			
-			StartCoroutine(waitAndPlayFile2(fWT));
+			StartCoroutine(waitAndReplay(fWT));
 			
 			bPlayIsOver = false;
 		}
@@ -451,7 +451,7 @@ public class TXTFileComFun : MonoBehaviour {
 		#endregion
 	}
 	
-	IEnumerator waitAndPlayFile2(float waitTime)
+	IEnumerator waitAndReplay(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 
@@ -465,7 +465,7 @@ public class TXTFileComFun : MonoBehaviour {
 		scrMediaPT.Play();
 	}
 	
-	IEnumerator waitAndPlayFile3(float waitTime)				//播放完毕后放广告
+	IEnumerator waitAndPlayAdvert(float waitTime)				//播放完毕后放广告
 	{
 		yield return new WaitForSeconds(waitTime);
 
@@ -484,7 +484,7 @@ public class TXTFileComFun : MonoBehaviour {
 	/// counts as empty. Subtitles are set only for a non-empty path. An empty file leaves the mode
 	/// "0" and the path unchanged.
 	/// </summary>
-	IEnumerator waitAndPlayFile4(float waitTime)
+	IEnumerator waitAndPlayFromSettings(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 
