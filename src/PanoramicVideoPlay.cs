@@ -143,10 +143,8 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	/// </summary>
 	IEnumerator waitAndPlayFile(float waitTime)				//等待播放
 	{	
-		float IwaitTime = waitTime / 1000f;
-		yield return new WaitForSeconds(IwaitTime);
+		yield return new WaitForSeconds(waitTime / 1000f);
 
-		#region Test01
 		if (sPlayMode == "20")
 		{
 			sizeX = 1f;
@@ -154,24 +152,19 @@ public class PanoramicVideoPlay : MonoBehaviour {
 			Vector2 size = new Vector2(sizeX, sizeY);
             scrMedia_right.renderer.material.SetTextureScale("_MainTex", size);
 		}
-		#endregion
 		
-		#region Test02
 		CameraControlL= ObjCmL.GetComponent<CameraSeeControlLeft> ();
 		CameraControlR= ObjCmR.GetComponent<CameraSeeControlRight> ();
 		
 		
 		CameraControlL.sPlayMode = sPlayMode;
 		CameraControlR.sPlayMode = sPlayMode;
-		#endregion
 		
 		
-		#region Test03
         // Volume stays at 0 from PlayMovieFun until playback has started and been rewound.
         scrMedia_right.Play();
         scrMedia_right.SeekTo(0);
         scrMedia_right.SetVolume(0.5f);
-		#endregion
 
 	}
 

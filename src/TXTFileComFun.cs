@@ -181,10 +181,8 @@ public class TXTFileComFun : MonoBehaviour {
 	public void ISPlayer(string FileTextPath1)		//播放文件名路径
 	{
 		FileTextPath = FileTextPath1;
-		FileTextPath = FileTextPath1;
 		
-		float wT;
-		wT = 1000f;
+		float wT = 1000f;
 		
         if (sPlayMode == "1")
         {
@@ -409,12 +407,10 @@ public class TXTFileComFun : MonoBehaviour {
 	IEnumerator waitAndPlayFile(float waitTime)				//等待播放
 	{
 		// Milliseconds to seconds: 1000 gives 1 s.
-		float IwaitTime = waitTime / 1000;
-		yield return new WaitForSeconds(IwaitTime);
+		yield return new WaitForSeconds(waitTime / 1000);
 
 		playMaterialTextureScale(sPlayMode);
 		
-		#region Test01
 		// The advert keeps playing in mode "20".
 		if (sPlayMode != "20") 
 		{
@@ -426,15 +422,11 @@ public class TXTFileComFun : MonoBehaviour {
 		CameraControlR = ObjCmR.GetComponent<CameraSeeControlRight> ();
 		CameraControlL.sPlayMode = sPlayMode;
 		CameraControlR.sPlayMode = sPlayMode;
-		#endregion
 		
 		
-		#region Test02
         loadzimu.yinpianStart = true;
-		#endregion
 		
 		
-		#region Test03
 		scrMediaPT.Play();
 		
 		scrMediaPT.SeekTo(0);
@@ -448,7 +440,6 @@ public class TXTFileComFun : MonoBehaviour {
 		
 		StartORStopPlayMovieTimer(true);
 		
-		#endregion
 	}
 	
 	IEnumerator waitAndReplay(float waitTime)
