@@ -100,7 +100,7 @@ public class  GarneLioPanoramicVideoPlay : MonoBehaviour {
   {
   }
 
-  static float fWT=5f;
+  static float fWaitTime=5f;
   void PlayMovieTimer(double intervalTime)
   {
     if (intervalTime > 0) {
@@ -146,7 +146,7 @@ public class  GarneLioPanoramicVideoPlay : MonoBehaviour {
       mPlayPath =fPlayUrl;
       fPlayUrl = string.Empty;
       Debug.LogError ("Update_mPlayPath:" + mPlayPath);
-      PlayMovieFun (mPlayPath, fWT);
+      PlayMovieFun (mPlayPath, fWaitTime);
     }
 
     if (Input.touchCount > 0) {
@@ -188,7 +188,7 @@ public class  GarneLioPanoramicVideoPlay : MonoBehaviour {
 
   IEnumerator waitAndPlayFile( float waitTime )
   {
-    // waitT arrives as fWT, 5, and is divided by 1000 here, so the play step runs after 0.005
+    // waitT arrives as fWaitTime, 5, and is divided by 1000 here, so the play step runs after 0.005
     // seconds rather than 5.
     float IwaitTime = waitTime / 1000;
     yield return new WaitForSeconds (IwaitTime);

@@ -131,7 +131,7 @@ public class GarnelioComFun : MonoBehaviour {
 		mPlayPath = PlayPath;
 		// The layout and camera mode come from sPlayMode at load time, so setModel has to arrive
 		// before Play.
-		playMaterialTextureScale(sPlayMode);
+		setScreenLayout(sPlayMode);
 
         Debug.LogError("ISPlayer:" + PlayPath);
 		PlayMovieFun (PlayPath, sSeekPos);
@@ -152,7 +152,7 @@ public class GarnelioComFun : MonoBehaviour {
 	 /// hides every screen. "10" and unknown modes show only the main screen. "2", "12" and "20"
 	 /// keep the current layout.
 	 /// </summary>
-	 private void playMaterialTextureScale(string fPlayMode) { 
+	 private void setScreenLayout(string fPlayMode) { 
 		if(fPlayMode == "1") {
 			goScrMedia_left.SetActive(true);
 			goScrMedia_right.SetActive(true);

@@ -11,7 +11,7 @@ using System.Threading;
 /// for five seconds.
 /// </summary>
 public class PanoramicVideoPlay : MonoBehaviour {
-	private System.Collections.ArrayList infoall;
+	private ArrayList fileLines;
 	public MediaPlayerCtrl scrMedia_right;
 	public string FileTextPath;
     [HideInInspector]
@@ -19,7 +19,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	[HideInInspector]
 	public string isSelectMovie;
 	
-	static private float fWT = 5f;		///等待播放时间
+	static private float fWaitTime = 5f;		///等待播放时间
 
     [HideInInspector]
     public bool bReadFile = false;
@@ -71,24 +71,24 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 
-		infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
+		fileLines = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
         
-		if(infoall == null || infoall.Count == 0)
+		if(fileLines == null || fileLines.Count == 0)
 		{
 			FileTextPath = string.Empty;
 			sPlayMode = "0";
 		}
 		else 
 		{
-			foreach(string st in infoall)
+			foreach(string st in fileLines)
 			{
 				FileTextPath = st;
 			}
 			
-			sPlayMode = infoall[0].ToString();
+			sPlayMode = fileLines[0].ToString();
 			if (sPlayMode == "20")
 			{
-				PlayMovieFun(FileTextPath, fWT);
+				PlayMovieFun(FileTextPath, fWaitTime);
 			}
 		}
 	}
@@ -97,7 +97,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	/// Returns the file's lines in order, or null when the file cannot be opened. An empty file
 	/// gives an empty list.
 	/// </summary>
-	private System.Collections.ArrayList LoadFile(string path, string name)
+	private ArrayList LoadFile(string path, string name)
 	{
 		StreamReader sr = null;
 		try
@@ -110,7 +110,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 		}
         
 		string line;
-		System.Collections.ArrayList arrlist = new System.Collections.ArrayList();
+		ArrayList arrlist = new ArrayList();
 		while((line = sr.ReadLine())!=null)
 		{
 			arrlist.Add(line);
@@ -139,7 +139,7 @@ public class PanoramicVideoPlay : MonoBehaviour {
 	
 
 	/// <summary>
-	/// waitTime is divided by 1000, so the fWT of 5 passed in gives a 0.005 s wait.
+	/// waitTime is divided by 1000, so the fWaitTime of 5 passed in gives a 0.005 s wait.
 	/// </summary>
 	IEnumerator waitAndPlayFile(float waitTime)				//等待播放
 	{	
@@ -220,11 +220,11 @@ public class PanoramicVideoPlay : MonoBehaviour {
     IEnumerator waitAndReadFile(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
-        if (infoall == null || infoall.Count < 2) yield break;
+        fileLines = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
+        if (fileLines == null || fileLines.Count < 2) yield break;
 
-        sPlayMode = infoall[0].ToString();
-        isSelectMovie = infoall[1].ToString();
+        sPlayMode = fileLines[0].ToString();
+        isSelectMovie = fileLines[1].ToString();
 
         if (isSelectMovie == "1")
         {

@@ -13,7 +13,7 @@ using System.Threading;
 public class TXTFileComFun : MonoBehaviour {
 	[HideInInspector]
 	public string FileTextPath = string.Empty;
-	private System.Collections.ArrayList infoall;
+	private ArrayList fileLines;
 
 	private AdvertisingPlayCtrl advMedia;
 	private MediaPlayerCtrl scrMedia_left;
@@ -44,23 +44,23 @@ public class TXTFileComFun : MonoBehaviour {
 	private float sizeY = 1f;
 
 	string testText = "meishi";
-	string ss = "a  ";
+	string activeLog = "a  ";
 
 	
 	/// <summary>
-	/// ss only records which objects are active at Awake and Start.
+	/// activeLog only records which objects are active at Awake and Start.
 	/// </summary>
 	void Awake () 
 	{
 		if (goAdvMedia.activeSelf)
 		{
-			ss += " 1";
-			if(goAdvMedia.renderer.enabled) ss += "1";
+			activeLog += " 1";
+			if(goAdvMedia.renderer.enabled) activeLog += "1";
 		}
 		
-		if (goScrMedia_left.activeSelf) ss += " 2";
-		if (goScrMedia_right.activeSelf) ss += " 3";
-		if (goScrMediaPT.activeSelf) ss += " 4";
+		if (goScrMedia_left.activeSelf) activeLog += " 2";
+		if (goScrMedia_right.activeSelf) activeLog += " 3";
+		if (goScrMediaPT.activeSelf) activeLog += " 4";
 	}
 	
 	public string wish_FileTextPath;		//播放文件名路径
@@ -75,7 +75,7 @@ public class TXTFileComFun : MonoBehaviour {
 	[HideInInspector]
 	static public string isSelectMovie;
 	
-	static float fWT = 3f;		///等待播放时间
+	static float fWaitTime = 3f;		///等待播放时间
 	private int TimeController;		//影片计时
 	//控制等待计数到达等待时间切屏幕播放影片
 	private string sLoadingMovie ;
@@ -93,23 +93,23 @@ public class TXTFileComFun : MonoBehaviour {
 	
 	void Start () 
 	{
-		ss += " 5";
+		activeLog += " 5";
 		if (goAdvMedia.activeSelf)
 		{
-			ss += " 6";
-			if(goAdvMedia.renderer.enabled) ss += "6";
+			activeLog += " 6";
+			if(goAdvMedia.renderer.enabled) activeLog += "6";
 		}
 		
-		if (goScrMedia_left.activeSelf) ss += " 7";
-		if (goScrMedia_right.activeSelf) ss += " 8";
-		if (goScrMediaPT.activeSelf) ss += " 9";
+		if (goScrMedia_left.activeSelf) activeLog += " 7";
+		if (goScrMedia_right.activeSelf) activeLog += " 8";
+		if (goScrMediaPT.activeSelf) activeLog += " 9";
 	        	
 
 		advMedia = (AdvertisingPlayCtrl)(goAdvMedia.GetComponent("AdvertisingPlayCtrl"));
 		scrMediaPT = (MediaPlayerCtrl)(goScrMediaPT.GetComponent("MediaPlayerCtrl"));
 		
 		// The movie object stays active with its renderer off. It stays hidden until
-		// playMaterialTextureScale picks a layout.
+		// setScreenLayout picks a layout.
 		goAdvMedia.SetActive(true);
 		goScrMedia_left.SetActive(false);
 		goScrMedia_right.SetActive(false);
@@ -169,14 +169,14 @@ public class TXTFileComFun : MonoBehaviour {
 		}
 		else if (sPlayMode == "20") 
 		{
-			PlayMovieFun(FileTextPath, fWT);
+			PlayMovieFun(FileTextPath, fWaitTime);
 		}
         else
             PlayMovieFun(FileTextPath, fAdvertisingTime);
 	}
 	
 	/// <summary>
-	/// Same dispatch with a 1000 ms (1 s) wait. Mode "20" still uses fWT.
+	/// Same dispatch with a 1000 ms (1 s) wait. Mode "20" still uses fWaitTime.
 	/// </summary>
 	public void ISPlayer(string FileTextPath1)		//播放文件名路径
 	{
@@ -208,7 +208,7 @@ public class TXTFileComFun : MonoBehaviour {
 		}
         else if (sPlayMode == "20")
         {
-            PlayMovieFun(FileTextPath1, fWT);
+            PlayMovieFun(FileTextPath1, fWaitTime);
         }
         else
             PlayMovieFun(FileTextPath1, wT);
@@ -237,7 +237,7 @@ public class TXTFileComFun : MonoBehaviour {
 		CameraControlL.sPlayMode = sPlayMode;
 		CameraControlR.sPlayMode = sPlayMode;
 		
-		playMaterialTextureScale(sPlayMode);
+		setScreenLayout(sPlayMode);
 	}
 
 	#region 新建个文本文档
@@ -267,7 +267,7 @@ public class TXTFileComFun : MonoBehaviour {
 	
 	
 	#region 读取文本文档
-	private System.Collections.ArrayList LoadFile(string path, string name)
+	private ArrayList LoadFile(string path, string name)
 	{
 		StreamReader sr = null;
 		try
@@ -280,7 +280,7 @@ public class TXTFileComFun : MonoBehaviour {
 		}
 
 		string line;
-		System.Collections.ArrayList arrlist = new System.Collections.ArrayList();
+		ArrayList arrlist = new ArrayList();
 		while((line = sr.ReadLine())!=null)
 		{
 			arrlist.Add(line);
@@ -310,7 +310,7 @@ public class TXTFileComFun : MonoBehaviour {
 		{
 			StopMoviePlay();
 			
-			StartCoroutine(waitAndReplay(fWT));
+			StartCoroutine(waitAndReplay(fWaitTime));
 			
 			bPlayIsOver = false;
 		}
@@ -371,7 +371,7 @@ public class TXTFileComFun : MonoBehaviour {
 
 	#region 影片播放
 	/// <summary>
-	/// Mode "20" multiplies the wait by 1000 before waitAndPlayFile divides it back, so fWT 3 gives
+	/// Mode "20" multiplies the wait by 1000 before waitAndPlayFile divides it back, so fWaitTime 3 gives
 	/// 3 s. Other modes pass milliseconds.
 	/// </summary>
 	private void PlayMovieFun(string moviePath, float waitT)
@@ -409,7 +409,7 @@ public class TXTFileComFun : MonoBehaviour {
 		// Milliseconds to seconds: 1000 gives 1 s.
 		yield return new WaitForSeconds(waitTime / 1000);
 
-		playMaterialTextureScale(sPlayMode);
+		setScreenLayout(sPlayMode);
 		
 		// The advert keeps playing in mode "20".
 		if (sPlayMode != "20") 
@@ -446,7 +446,7 @@ public class TXTFileComFun : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 
-		playMaterialTextureScale(sPlayMode);
+		setScreenLayout(sPlayMode);
 		
 		// Stopping before starting makes the count begin again from this replay.
 		StartORStopPlayMovieTimer(false);
@@ -479,16 +479,16 @@ public class TXTFileComFun : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(waitTime);
 
-		infoall = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
+		fileLines = LoadFile("/mnt/sdcard/welreno/files", "fileText.txt");
 
-		if(infoall == null)
+		if(fileLines == null)
 		{
 			FileTextPath = string.Empty;
 			sPlayMode = "0";
 		}
 		else 
 		{
-			foreach(string st in infoall)
+			foreach(string st in fileLines)
 			{
 				FileTextPath = st;
 				if(FileTextPath == " ")
@@ -497,9 +497,9 @@ public class TXTFileComFun : MonoBehaviour {
 				}
 			}
 	
-			if(infoall.Count > 0 && infoall[0] != null)
+			if(fileLines.Count > 0 && fileLines[0] != null)
 			{	
-				sPlayMode = infoall[0].ToString();
+				sPlayMode = fileLines[0].ToString();
 			}
 	
 			if (FileTextPath != string.Empty)
@@ -532,7 +532,7 @@ public class TXTFileComFun : MonoBehaviour {
 	/// show the movie renderer alone. "2", "12" and "20" change nothing. Every layout that changes
 	/// hides the advert.
 	/// </summary>
-	void playMaterialTextureScale(string fPlayMode)	//设置播放模式
+	void setScreenLayout(string fPlayMode)	//设置播放模式
 	{
 		if(fPlayMode == "1")
 		{
