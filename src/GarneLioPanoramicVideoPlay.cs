@@ -104,7 +104,6 @@ public class  GarneLioPanoramicVideoPlay : MonoBehaviour {
   void PlayMovieTimer(double intervalTime)
   {
     if (intervalTime > 0) {
-      intervalTime = intervalTime;
       globalTimer.Interval = intervalTime;//设置计时器事件间隔执行时间
       globalTimer.AutoReset = true;
       globalTimer.Enabled = true; //是否执行System.Timers.Timer.Elapsed事件
