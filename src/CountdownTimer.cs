@@ -8,7 +8,7 @@ public class CountdownTimer : MonoBehaviour {
 	public ChangeLight wish_ChangeLight;
 
 	public GarnelioComFun vrController;
-	private int i;
+	private int wish_Tick;
 	private int wish_State;
 
 	void Start () {
@@ -31,13 +31,13 @@ public class CountdownTimer : MonoBehaviour {
                 Debug.LogError("PlayOverStateDJS1");
                     wish_JR.SetActive(true);
                     InvokeRepeating("DTime", 0.0f, 1.0f);
-                    i = 0;
+                    wish_Tick = 0;
                 break;
             case 2:
                 Debug.LogError("PlayOverStateDJS2");
                 wish_TC.SetActive(true);
                 InvokeRepeating("DTime", 0.0f, 1.0f);
-                i = 0;
+                wish_Tick = 0;
                 break;
             default:
                 break;
@@ -51,9 +51,9 @@ public class CountdownTimer : MonoBehaviour {
 	 /// </summary>
 	 private void DTime ()		//倒计时
 	 {
-		 if(i < wish_Time)				//调用播放完成 倒计时 wish_Time 秒 后 关闭 倒计时相关UI 和 调用播放完成环境变亮 为 VR 结束素材
+		 if(wish_Tick < wish_Time)				//调用播放完成 倒计时 wish_Time 秒 后 关闭 倒计时相关UI 和 调用播放完成环境变亮 为 VR 结束素材
          {				
-			 wish_TextMesh.text = (wish_Time - i).ToString();	//倒计时显示
+			 wish_TextMesh.text = (wish_Time - wish_Tick).ToString();	//倒计时显示
 		 }else {
 			 wish_JR.SetActive(false);
 			 wish_TC.SetActive(false);
@@ -77,6 +77,6 @@ public class CountdownTimer : MonoBehaviour {
              }
 		 }
 		 
-		 i++;
+		 wish_Tick++;
 	 }
 }

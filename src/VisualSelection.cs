@@ -110,7 +110,7 @@ public class VisualSelection : MonoBehaviour
         wish_daojishi.GetComponent<CountdownTimer>().StateDJS(1);
         // Starts at 1 because each seek step is multiplied by wish_NowPart. At 0 the first steps
         // would add nothing.
-        this.wish_NowPart = 1;
+        wish_NowPart = 1;
     }
 
     /// <summary>
@@ -119,7 +119,7 @@ public class VisualSelection : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        VisualSelectionStrat();
+        VisualSelectionStart();
         // Selection runs first, so a preview started in this step already suppresses Progress.
         if (wish_IsRewOrFF == false)
         {
@@ -141,7 +141,7 @@ public class VisualSelection : MonoBehaviour
         wish_daojishi.GetComponent<CountdownTimer>().StateDJS(2);
         wish_ChangeLight.wish_bright = true;
     }
-    void VisualSelectionStrat()
+    void VisualSelectionStart()
     {
         // The ray starts at the gaze point but points along this object's forward axis. Only the
         // first hit within 30 units counts, and its tag picks exactly one branch per step.
@@ -1017,8 +1017,7 @@ public class VisualSelection : MonoBehaviour
     {
         wish_NowTime.text = TimeChange(wish_MediaPlayerCtrl.GetSeekPosition());//取得秒數
         wish_EndTime.text = TimeChange(wish_MediaPlayerCtrl.GetDuration());
-        float a = (float)wish_MediaPlayerCtrl.GetSeekPosition() / (float)wish_MediaPlayerCtrl.GetDuration();
-        wish_ProgressBar.value = a;
+        wish_ProgressBar.value = (float)wish_MediaPlayerCtrl.GetSeekPosition() / wish_MediaPlayerCtrl.GetDuration();
     }
 
     string TimeChange(float msec)

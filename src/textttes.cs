@@ -15,11 +15,11 @@ public class textttes : MonoBehaviour {
 		if (GUILayout.Button("A:" + stringToEdit, GUILayout.Width(280), GUILayout.Height(100)))
 		{
 			AndroidJavaClass jc1 = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject ALDialog = jc1.GetStatic<AndroidJavaObject>("currentActivity");
+			AndroidJavaObject activity = jc1.GetStatic<AndroidJavaObject>("currentActivity");
 
 			// MobileModel has no caller here, and any string it receives becomes this button's
 			// label.
-			ALDialog.Call("funMobileModel");
+			activity.Call("funMobileModel");
 		}
 	}
 

@@ -23,7 +23,7 @@ public class tishi2Class : MonoBehaviour {
         {
             iTime = 0;//重新计时
             bCutBegin = false;
-            tmTishi2 = (TextMesh)GetComponent(typeof(TextMesh));
+            tmTishi2 = GetComponent<TextMesh>();
             tmTishi2.text = "3";
             if (!IsInvoking("CutFun"))
             {
