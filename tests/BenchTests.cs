@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 9–16: the bench scripts of scene 5.</summary>
+/// <summary>The bench scripts of scene 5.</summary>
 public class BenchTests : SceneTest
 {
     public BenchTests() => Run("scene 5", "wait 0.02");

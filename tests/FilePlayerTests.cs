@@ -4,7 +4,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1–5: start-up, the file player (scene 1) and the panoramic file player (scene 2).</summary>
+/// <summary>Start-up, the file player (scene 1) and the panoramic file player (scene 2).</summary>
 public class FilePlayerTests : SceneTest
 {
     [Theory]

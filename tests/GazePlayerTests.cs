@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6–8: the host-driven gaze player (scene 3) and the host panoramic player (scene 4).</summary>
+/// <summary>The host-driven gaze player (scene 3) and the host panoramic player (scene 4).</summary>
 public class GazePlayerTests : SceneTest
 {
     const string Rig = "OVRCameraController";
