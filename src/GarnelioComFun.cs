@@ -51,7 +51,7 @@ public class GarnelioComFun : MonoBehaviour {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         m_activity = jc.GetStatic<AndroidJavaObject>("currentActivity");
 
-        StartCoroutine(waitAndPlay(fWaitTime));
+        StartCoroutine(waitAndReportReady(fWaitTime));
         Debug.Log(m_activity.ToString());
 		
 		scrMediaPT = (GarneLioMediaPlayerCtrl)goScrMediaPT.GetComponent("GarneLioMediaPlayerCtrl");
@@ -112,7 +112,7 @@ public class GarnelioComFun : MonoBehaviour {
         sPlayMode = fPlayMode;
     }
 
-    private System.Collections.IEnumerator waitAndGetModel(float waitTime)
+    private IEnumerator waitAndGetModel(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         Debug.LogError("onGetModel");
@@ -189,7 +189,7 @@ public class GarnelioComFun : MonoBehaviour {
 		}
 	}
 
-    private System.Collections.IEnumerator waitAndPlay(float waitTime)
+    private IEnumerator waitAndReportReady(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
         m_activity.Call("onReday");

@@ -54,7 +54,7 @@ public class ScenenItialize : MonoBehaviour {
 	/// <summary>
 	/// Repeats the onGetModel request after waitTime seconds.
 	/// </summary>
-	IEnumerator waitAndPlayFile(float waitTime)
+	IEnumerator waitAndGetModel(float waitTime)
 	{
 		yield return new WaitForSeconds(waitTime);
 		Debug.LogError("onGetModel");
