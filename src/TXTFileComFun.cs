@@ -371,8 +371,8 @@ public class TXTFileComFun : MonoBehaviour {
 
 	#region 影片播放
 	/// <summary>
-	/// Mode "20" multiplies the wait by 1000 before waitAndPlayFile divides it back, so fWaitTime 3 gives
-	/// 3 s. Other modes pass milliseconds.
+	/// Mode "20" multiplies the wait by 1000 before waitAndPlayFile divides it back, so fWaitTime 3
+	/// gives 3 s. Other modes pass milliseconds.
 	/// </summary>
 	private void PlayMovieFun(string moviePath, float waitT)
 	{
